@@ -2,6 +2,7 @@ using UnityEngine;
 
 [System.Serializable]
 public partial class OnPointer : MonoBehaviour {
+	GameObject lastHitObject;
 	
 
 	/// <summary>
