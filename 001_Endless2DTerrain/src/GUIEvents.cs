@@ -206,9 +206,7 @@ public class GUIEvents : MonoBehaviour
         {
             if (achievementPanel.position.y != this.transform.position.y - originalAchievementHeightDifference)
             {
-                // The condition subtracts originalAchievementHeightDifference but the force target
-                // adds it, so the push goes toward a different height than the one tested.
-                achievementPanel.GetComponent<Rigidbody2D>().AddForce(new Vector2(0, (this.transform.position.y + originalAchievementHeightDifference) - achievementPanel.position.y) * flyInSpeed);
+                achievementPanel.GetComponent<Rigidbody2D>().AddForce(new Vector2(0, (this.transform.position.y - originalAchievementHeightDifference) - achievementPanel.position.y) * flyInSpeed);
             }
         }
         // Fades the game-over panel while the inventory or prize panel covers it, 0.1 per physics
@@ -699,5 +697,6 @@ public class GUIEvents : MonoBehaviour
 
     public void OpenPlayStore()
     {
+        Application.OpenURL("market://details?id=" + Application.bundleIdentifier);
     }
 }
