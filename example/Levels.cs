@@ -127,9 +127,8 @@ public static class Levels {
 		GameObject win = Panel ("PachinkoWinPanel", canvas, -960, 0, typeof(PachinkoWin));
 		gui.pachinkoWinPanel = win.transform;
 		PachinkoWin prize = win.GetComponent<PachinkoWin> ();
-		prize.buttons = new[] { Pressable ("HidePachinkoWinGUI", win), Pressable ("StartGambling", win), Pressable ("DisplayInventory", win) };
-		foreach (Button button in prize.buttons)
-			button.interactable = false;
+		prize.buttons = new[] { Pressable ("HidePachinkoWinGUI", win) };
+		prize.buttons [0].interactable = false;
 		gui.gamblePachinkoWinButton = Pressable ("GambleAgain", win);
 		prize.reward = Hidden (Ui ("Reward", win));
 		prize.rewardText = Label ("RewardText", prize.reward);
@@ -143,9 +142,9 @@ public static class Levels {
 		oyster.bottomText = Label ("BottomText", prize.oyster);
 		oyster.starfishImage = Hidden (Ui ("StarfishImage", prize.oyster));
 		oyster.starfishText = Label ("StarfishText", oyster.starfishImage);
-		oyster.button1 = prize.buttons [0];
-		oyster.button2 = prize.buttons [1];
-		oyster.button3 = prize.buttons [2];
+		oyster.button1 = Pressable ("BackToMainGame", prize.oyster);
+		oyster.button2 = Pressable ("StartGambling", prize.oyster);
+		oyster.button3 = Pressable ("DisplayInventory", prize.oyster);
 		oyster.pearl1 = Pearl ("brownPearl", 50);
 		oyster.pearl2 = Pearl ("redPearl", 100);
 		oyster.pearl3 = Pearl ("greenPearl", 150);
