@@ -132,7 +132,7 @@ public static class Host {
 			+ (t.GetComponent<Renderer> () != null ? " (art)" : "")
 			+ (t.GetComponent<Rigidbody2D> () != null ? " at " + (Vector2)t.position + Faded (t) : "")
 			+ (t.GetComponent<RawImage> () != null && t.GetComponent<RawImage> ().texture != null ? " picture " + t.GetComponent<RawImage> ().texture.width + "x" + t.GetComponent<RawImage> ().texture.height : "")
-			+ (t.localEulerAngles.ToString () != new Vector3 ().ToString () ? " turned " + t.localEulerAngles : "")
+			+ (!t.localEulerAngles.Equals (new Vector3 ()) ? " turned " + t.localEulerAngles : "")
 			+ (t.localScale.x != 1 ? " scale " + t.localScale.x.ToString ("0.0") : "")
 			+ (t.GetComponent<ParticleSystem> () != null && t.GetComponent<ParticleSystem> ().isPlaying && t.GetComponent<ParticleSystem> ().enableEmission ? " emitting" : "");
 		if (line != string.Empty)

@@ -35,8 +35,7 @@ namespace UnityEngine {
 		/// Takes a game object out of the scene, to serve as a prefab that the code instantiates.
 		/// </summary>
 		public static GameObject Prefab (GameObject go) {
-			go.Unregister ();
-			go.destroyed = false;
+			go.Unregister (false);
 			return go;
 		}
 

@@ -32,8 +32,8 @@ namespace UnityEngine {
 		public override string ToString () { return string.Format ("({0:0.0}, {1:0.0}, {2:0.0})", x, y, z); }
 	}
 
+	/// <summary>Rotations are kept as angles on the transform; the game only passes an empty one.</summary>
 	public struct Quaternion {
-		public float x, y, z, w;
 	}
 
 	public struct Color {

@@ -38,9 +38,9 @@ namespace UnityEngine {
 		}
 
 		public static void Destroy (Object obj) {
-			GameObject go = obj as GameObject ?? ((Component)obj).gameObject;
+			GameObject go = (GameObject)obj;
 			go.transform.parent = null;
-			go.Unregister ();
+			go.Unregister (true);
 		}
 
 		public static T FindObjectOfType<T> () where T : Object {
@@ -170,11 +170,11 @@ namespace UnityEngine {
 			return copy;
 		}
 
-		internal void Unregister () {
-			destroyed = true;
+		internal void Unregister (bool destroy) {
+			destroyed = destroy;
 			EngineHost.objects.Remove (this);
 			foreach (Transform child in transform.children)
-				child.gameObject.Unregister ();
+				child.gameObject.Unregister (destroy);
 		}
 	}
 
