@@ -129,23 +129,22 @@ namespace UnityEngine {
 		/// Calls the named method, public or not, on each enabled behaviour of an active object.
 		/// </summary>
 		public void SendMessage (string methodName, object value = null) {
-			bool received = false;
-			if (activeInHierarchy) {
-				foreach (Component c in components.ToArray ()) {
-					if (c is MonoBehaviour b && b.enabled && EngineHost.Call (b, methodName, value == null ? new object[0] : new[] { value }))
-						received = true;
-				}
-			}
-			if (!received)
+			if (!Deliver (methodName, value == null ? new object[0] : new[] { value }))
 				Debug.LogError ("SendMessage " + methodName + " has no receiver! (" + name + ")");
 		}
 
 		public void SendMessageUpwards (string methodName) {
 			for (Transform t = transform; t != null; t = t.parent)
-				if (t.gameObject.activeInHierarchy)
-					foreach (Component c in t.gameObject.components.ToArray ())
-						if (c is MonoBehaviour b && b.enabled)
-							EngineHost.Call (b, methodName, new object[0]);
+				t.gameObject.Deliver (methodName, new object[0]);
+		}
+
+		bool Deliver (string methodName, object[] args) {
+			bool received = false;
+			if (activeInHierarchy)
+				foreach (Component c in components.ToArray ())
+					if (c is MonoBehaviour b && b.enabled && EngineHost.Call (b, methodName, args))
+						received = true;
+			return received;
 		}
 
 		public static GameObject[] FindGameObjectsWithTag (string tag) {
