@@ -36,7 +36,7 @@ public static class Host {
 	public static void Tap (string tap) {
 		int answer;
 		string[] parts = tap.Split (new[] { '=' }, 2);
-		if (NativeToolkit.openDialog != null && int.TryParse (tap, out answer))
+		if (NativeToolkit.openDialog != null && int.TryParse (tap, out answer) && answer >= 0 && answer < NativeToolkit.openDialog.buttons.Length)
 			NativeToolkit.PressButton (answer);
 		else if (tap == "SceneChange")
 			Application.LoadLevel (tap);

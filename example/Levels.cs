@@ -93,7 +93,7 @@ public static class Levels {
 		gameOver.ChangeOutfitGroup = Hidden (Pressable ("DisplayInventory", overPanel).gameObject);
 		Pressable ("DisplayAchievements", overPanel);
 		gui.gambleButton = Pressable ("StartGambling", overPanel, typeof(Animator));
-		gui.gambleText = Label ("GambleText", gui.gambleButton.gameObject);
+		gui.gambleText = Label ("GambleText", overPanel);
 		gui.gambleArrows = Ui ("GambleArrows", gui.gambleButton.gameObject);
 
 		GameObject inventory = Panel ("InventoryPanel", canvas, 0, 600);
