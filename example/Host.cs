@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using UnityEngine;
@@ -107,7 +108,7 @@ public static class Host {
 		sb.AppendFormat ("-- {0}, {1:0.00} s{2}", Application.loadedLevelName, Time.time, gsc == null ? "" : ", starfish " + gsc.starfishCount);
 		sb.AppendLine (Time.timeScale == 0 ? ", paused" : "");
 		if (NativeToolkit.openDialog != null)
-			sb.AppendLine ("dialog \"" + NativeToolkit.openDialog.title + "\": " + string.Join (" ", Array.ConvertAll (NativeToolkit.openDialog.buttons, b => "[" + Array.IndexOf (NativeToolkit.openDialog.buttons, b) + "] " + b)));
+			sb.AppendLine ("dialog \"" + NativeToolkit.openDialog.title + "\": " + string.Join (" ", NativeToolkit.openDialog.buttons.Select ((b, i) => "[" + i + "] " + b)));
 		foreach (NativeToolkit.Notification n in NativeToolkit.notifications)
 			sb.AppendLine ("notification in " + n.delayMinutes + " min: " + n.title);
 		foreach (GameObject go in EngineHost.objects)
