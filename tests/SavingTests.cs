@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using GooglePlayGames;
 using UnityEngine;
@@ -57,6 +58,15 @@ public class SavingTests {
 		GameStateControl.UnlockAchievementByName ("soClose");
 		Assert.True (Play.Gpg ("soClose").unlocked);
 		Assert.False (PlayGamesPlatform.Instance.progress.ContainsKey (Play.Gpg ("soClose").platformId));
+	}
+
+	[Fact]
+	public void EachGooglePlayAchievementReachesTheServiceUnderAnIdOfItsOwn () {
+		Play.Start ("Main", "alice");
+		List<BFAchievement> gpg = GameStateControl.AllAchievements.FindAll (a => a.platform == AchievementPlatform.GooglePlayGames);
+		gpg.ForEach (a => GameStateControl.UnlockAchievementByName (a.name));
+		Assert.Equal (gpg.Count, PlayGamesPlatform.Instance.progress.Count);
+		Assert.All (PlayGamesPlatform.Instance.progress.Keys, id => Assert.Matches ("^CgkItp-k5f0WEAIQ[A-Za-z0-9]{2}$", id));
 	}
 
 	[Fact]
