@@ -563,15 +563,15 @@ public class GameStateControl : MonoBehaviour {
 					signedInUserName = Social.localUser.userName;
 					if (caller != null) {
 						caller.SendMessage ("UserLoggedIn");
-						userWasLoggedInToGP = true;
-						
-						foreach (var ach in AllAchievements) {
-							if (ach.unlocked) {
-								UnlockAchievementByName(ach.name);
-							}
-						}
-						
 					}
+					userWasLoggedInToGP = true;
+					
+					foreach (var ach in AllAchievements) {
+						if (ach.unlocked) {
+							UnlockAchievementByName(ach.name);
+						}
+					}
+					
 				} else {
 					userWasLoggedInToGP = false;
 					if (caller != null) {
