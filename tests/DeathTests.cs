@@ -53,6 +53,7 @@ public class DeathTests {
 		Assert.Equal (new[] { "No, Thanks", "Maybe later", "Rate Now" }, NativeToolkit.openDialog.buttons);
 		Host.Tap ("2");
 		Assert.Equal (300, gsc.starfishCount);
+		Assert.Equal (76, gsc.numberOfDeaths);
 		Assert.True (gsc.userHasRated);
 		Host.Run (0.45f);
 		Assert.False (Play.Gui.pachinkoWinPanel.gameObject.activeSelf);

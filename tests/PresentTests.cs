@@ -13,6 +13,8 @@ public class PresentTests {
 		Host.Tap ("DisplayRestartGUI");
 		Host.Run (3);
 		Assert.Equal (0, gsc.deathsSinceToDo);
+		Assert.Equal (1, gsc.numberOfDeaths);
+		Assert.Equal (Host.Find<Score> ().currentScore.ToString (), Play.Gui.scoreValueText.text);
 		Assert.True (Host.Find<PachinkoWin> ().oyster.activeSelf);
 		Assert.InRange (Play.Gui.pachinkoWinPanel.position.x, -5, 5);
 		Assert.False (Play.Gui.gameOverPanel.gameObject.activeSelf);

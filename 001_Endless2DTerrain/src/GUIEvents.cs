@@ -540,6 +540,8 @@ public class GUIEvents : MonoBehaviour
             // than 5 unlocked items.
             if (gsc.currentPresentDelay < 10 && gsc.deathsSinceToDo > 5 && gsc.UnlockedItems.Count > 5)
             {
+                score.IncreaseKill();
+                score.SaveScore();
                 DisplayPresentGUI();
             }
             else
@@ -561,7 +563,7 @@ public class GUIEvents : MonoBehaviour
     /// <summary>
     /// Results come back as strings; "0" and "2" stop future prompts, "1" postpones for another 75
     /// deaths, and only "2" grants the 100 starfish. Every branch except "2" re-enters
-    /// DisplayRestartGUI, which now takes the non-rating path.
+    /// DisplayRestartGUI, which now takes the non-rating path; "2" counts the death itself.
     /// </summary>
     void ProcessRatingResult(string result)
     {
@@ -580,6 +582,8 @@ public class GUIEvents : MonoBehaviour
             case "2":
                 gsc.userHasRated = true;
                 gsc.starfishCount += 100;
+                score.IncreaseKill();
+                score.SaveScore();
                 gsc.Save();
                 // The half-second delay lets the native dialog close before the prize panel
                 // appears.
