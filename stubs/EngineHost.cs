@@ -58,8 +58,7 @@ namespace UnityEngine {
 				List<PendingInvoke> due = invokes.FindAll (i => i.due <= Time.time);
 				due.Sort ((a, b) => a.due.CompareTo (b.due));
 				foreach (PendingInvoke i in due) {
-					invokes.Remove (i);
-					if (!i.target.gameObject.destroyed)
+					if (invokes.Remove (i) && !i.target.gameObject.destroyed)
 						Call (i.target, i.method, new object[0]);
 				}
 			}

@@ -214,6 +214,13 @@ namespace UnityEngine {
 		public void Invoke (string methodName, float time) {
 			EngineHost.invokes.Add (new EngineHost.PendingInvoke { target = this, method = methodName, due = Time.time + time });
 		}
+
+		/// <summary>
+		/// Drops this behaviour's pending calls of the named method.
+		/// </summary>
+		public void CancelInvoke (string methodName) {
+			EngineHost.invokes.RemoveAll (i => i.target == this && i.method == methodName);
+		}
 	}
 
 	/// <summary>

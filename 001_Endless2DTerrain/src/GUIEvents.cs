@@ -244,6 +244,8 @@ public class GUIEvents : MonoBehaviour
         NGPanel.GetComponent<NewGroundsPanel>().LoadAchievementDetails(ach);
         NGPanelFlyIn = true;
         NGPanelFlyOut = false;
+        CancelInvoke("HideNGAchievementGUI");
+        CancelInvoke("DeactivateNGAchievementGUI");
         Invoke("HideNGAchievementGUI", 5f);
         Invoke("DeactivateNGAchievementGUI", 7f);
     }

@@ -31,11 +31,12 @@ public class TipTextGroup : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Resets first. If both conditions hold, the present tip overwrites the starfish tip and
-	/// Activate is invoked twice.
+	/// Resets first, a pending Activate included. If both conditions hold, the present tip
+	/// overwrites the starfish tip and Activate is invoked twice.
 	/// </summary>
 	public void CheckState(){
 		displayRequired=false;
+		CancelInvoke("Activate");
 		textObject.SetActive(false);
 		currentAlpha=1.0f;
 		logo.color = new Color(logo.color.r,logo.color.g,logo.color.b,currentAlpha);
