@@ -222,9 +222,10 @@ public class GUIEvents : MonoBehaviour
                 }
             }
         }
-        // && binds tighter than ||, so the alpha check applies only to the prize-panel case;
-        // Mathf.Min still caps alpha at 1.
-        if (inventoryPanelFlyOut || pachinkoWinPanelFlyOut && gameOverPanelAlpha < 1)
+        // Brings it back while they leave; a flag that stays set after its panel has left gives way
+        // to a panel flying in. && binds tighter than ||, so the alpha check applies only to the
+        // prize-panel case; Mathf.Min still caps alpha at 1.
+        else if (inventoryPanelFlyOut || pachinkoWinPanelFlyOut && gameOverPanelAlpha < 1)
         {
             gameOverPanelAlpha = Mathf.Min(1, gameOverPanelAlpha + 0.1f);
             foreach (CanvasRenderer rend in gameOverPanel.GetComponentsInChildren<CanvasRenderer>())
