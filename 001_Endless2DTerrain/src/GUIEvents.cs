@@ -77,7 +77,7 @@ public class GUIEvents : MonoBehaviour
         // Parks the panel 1.2 canvas widths to the right, e.g. 800 wide puts it 960 units right of
         // centre, fully out of view before it flies in.
         gameOverPanel.position = new Vector3(transform.position.x + (GetComponent<RectTransform>().rect.width * 1.2f), gameOverPanel.position.y, gameOverPanel.position.z);
-        pachinkoPanel.position = new Vector3(transform.position.x + (GetComponent<RectTransform>().rect.width * 1.2f), gameOverPanel.position.y, gameOverPanel.position.z);
+        pachinkoPanel.position = new Vector3(transform.position.x + (GetComponent<RectTransform>().rect.width * 1.2f), pachinkoPanel.position.y, pachinkoPanel.position.z);
         NGPanel.GetComponent<RectTransform>().localPosition = new Vector3((overlayCanvas.GetComponent<RectTransform>().rect.width * 1.2f), NGPanel.GetComponent<RectTransform>().localPosition.y, NGPanel.GetComponent<RectTransform>().localPosition.z);
         // Starts the checkpoint panel at three quarters of the overlay height, above its target,
         // so it can drop down into place.
