@@ -132,7 +132,7 @@ public class PresentOyster : MonoBehaviour
 		if(present.name == "brownPearl")
 		{
 			topText.text = "Brown Pearl! Worth:";
-			topText.rectTransform.localPosition = new Vector3(-75,topText.rectTransform.localPosition.y,topText.rectTransform.position.z);
+			topText.rectTransform.localPosition = new Vector3(-75,topText.rectTransform.localPosition.y,topText.rectTransform.localPosition.z);
 
 			starfishImage.SetActive(true);
 			starfishText.text = "x 50";
@@ -142,7 +142,7 @@ public class PresentOyster : MonoBehaviour
 		else if(present.name == "redPearl")
 		{
 			topText.text = "Red Pearl! Worth:";
-			topText.rectTransform.localPosition = new Vector3(-75,topText.rectTransform.localPosition.y,topText.rectTransform.position.z);
+			topText.rectTransform.localPosition = new Vector3(-75,topText.rectTransform.localPosition.y,topText.rectTransform.localPosition.z);
 
 			starfishImage.SetActive(true);
 			starfishText.text = "x 100";
@@ -151,7 +151,7 @@ public class PresentOyster : MonoBehaviour
 		else if(present.name == "greenPearl")
 		{
 			topText.text = "Green Pearl! Worth:";
-			topText.rectTransform.localPosition = new Vector3(-75,topText.rectTransform.localPosition.y,topText.rectTransform.position.z);
+			topText.rectTransform.localPosition = new Vector3(-75,topText.rectTransform.localPosition.y,topText.rectTransform.localPosition.z);
 
 			starfishImage.SetActive(true);
 			starfishText.text = "x 150";
@@ -160,7 +160,7 @@ public class PresentOyster : MonoBehaviour
 		else if(present.name == "bluePearl")
 		{
 			topText.text = "Blue Pearl! Worth:";
-			topText.rectTransform.localPosition = new Vector3(-75,topText.rectTransform.localPosition.y,topText.rectTransform.position.z);
+			topText.rectTransform.localPosition = new Vector3(-75,topText.rectTransform.localPosition.y,topText.rectTransform.localPosition.z);
 
 			starfishImage.SetActive(true);
 			starfishText.text = "x 200";
@@ -169,7 +169,7 @@ public class PresentOyster : MonoBehaviour
 		else if(present.name == "blackPearl")
 		{
 			topText.text = "Black Pearl! Worth: 300";
-			topText.rectTransform.localPosition = new Vector3(-75,topText.rectTransform.localPosition.y,topText.rectTransform.position.z);
+			topText.rectTransform.localPosition = new Vector3(-75,topText.rectTransform.localPosition.y,topText.rectTransform.localPosition.z);
 
 			starfishImage.SetActive(true);
 			starfishText.text = "x 300";
