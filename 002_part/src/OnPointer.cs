@@ -22,8 +22,8 @@ public partial class OnPointer : MonoBehaviour {
 				// if there is a hit with any object
 	     
 			if(hit.collider != null){
-				// Touches that hit nothing are skipped entirely, so an Ended off any object sends
-				// no OnPointerUp.
+				// Touches that hit nothing send nothing, so an Ended off any object sends no
+				// OnPointerUp; it still ends the tracking below.
 				GameObject obj = hit.transform.gameObject;
 				// if touch is in the began state 
 				if(Input.GetTouch(i).phase == TouchPhase.Began){
@@ -47,6 +47,8 @@ public partial class OnPointer : MonoBehaviour {
 					
 				}
 			}
+			else if(Input.GetTouch(i).phase == TouchPhase.Ended)
+				lastHitObject = null;
 	}
    }
 }
