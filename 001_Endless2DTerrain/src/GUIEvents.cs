@@ -587,7 +587,6 @@ public class GUIEvents : MonoBehaviour
                 gsc.starfishCount += 100;
                 score.IncreaseKill();
                 score.SaveScore();
-                gsc.Save();
                 // The half-second delay lets the native dialog close before the prize panel
                 // appears.
                 Invoke("RewardForRating", 0.5f);
