@@ -100,7 +100,7 @@ public class PresentOyster : MonoBehaviour
 				else if(presentIndex > 95) present = pearl5;
 			}
 
-			presentInstance = (GameObject)Instantiate(present, presentPosition.position, new Quaternion()) as GameObject;
+			presentInstance = (GameObject)Instantiate(present, presentPosition.position, new Quaternion());
 			presentInstance.transform.parent = presentPosition;
 			// Reparenting keeps world scale, so local scale is reset to take on the parent's
 			// scale.
