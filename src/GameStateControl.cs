@@ -395,13 +395,11 @@ public class GameStateControl : MonoBehaviour {
 
 		BinaryFormatter bf = new BinaryFormatter ();
 		MemoryStream ms = new MemoryStream ();
-		StreamReader sr = new StreamReader (ms);
 
 		bf.Serialize (ms, sd);
 		ms.Position = 0;
 		PlayerPrefs.SetString ("BaseData", Convert.ToBase64String (ms.ToArray ()));
     
-	    sr.Dispose();
         ms.Dispose();
 	}
 
