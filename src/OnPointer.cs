@@ -29,7 +29,7 @@ public partial class OnPointer : MonoBehaviour {
 				if(Input.GetTouch(i).phase == TouchPhase.Began){
 					
 					// here i keep track of the last object being hit over the began and end phase of the touch
-					// because the touch can hit different objgGects
+					// because the touch can hit different objects
 	       	 lastHitObject = obj;
 					 // call "OnPointerDown" on the object that was hit
 	        obj .SendMessage("OnPointerDown");
